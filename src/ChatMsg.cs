@@ -1,0 +1,27 @@
+public class ChatMsg
+{
+	public string roomName;
+	public int id;
+	public string name;
+	public long time;
+	public string text;
+	public MsgType type;
+
+	public string GetText()
+	{
+		switch (type)
+		{
+			case MsgType.Msg:
+				return text;
+			case MsgType.Join:
+				return Utils.LocalizeFormat ("PlayerJoined", text);
+			default:
+				return text;
+		}
+	}
+
+	public override string ToString()
+	{
+		return string.Format("RoomName: {0}, ID: {1}, Name: {2}, Time: {3}, Text: {4}, Type: {5}", roomName, id, name, time, text, type);
+	}
+}

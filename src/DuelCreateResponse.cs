@@ -1,0 +1,4 @@
+public class DuelCreateResponse
+{
+	public bool success;
+}

@@ -1,0 +1,10 @@
+class GetFriendsRequest : Request
+{
+	public override string url
+	{
+		get
+		{
+			return "integration/getFriends";
+		}
+	}
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+class GetFriendsResponse
+{
+	public List<FriendInfo> friends;
+}

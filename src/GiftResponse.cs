@@ -1,0 +1,6 @@
+public class GiftResponse
+{
+	public string sender;
+	public string uid;
+	public GiftType type;
+}

@@ -1,0 +1,6 @@
+public abstract class MultiplayerCallback : Script
+{
+	public abstract void OnRegisterGameServerMode(string gameId);
+	public abstract void OnRegisterConnectedClientMode(string gameId);
+	public abstract void OnMultiplayerCancel();
+}

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+public class P
+{
+	public List<GiftResponse> gifts;
+	public int sl;
+	public List<BonusResponse> bonuses;
+	public PingCommand command;
+}
+
+public class PingCommand
+{
+	public void DoCommand()
+	{
+		
+	}
+}

@@ -1,0 +1,23 @@
+using Assets.Scripts.run.Requests.Canceling;
+
+class SaveProgressRequest : Request
+{
+	public string data;
+	public string desc;
+	public string currentSaveHash;
+	public string lastSaveHash;
+	public int format;
+
+	public SaveProgressRequest ()
+	{
+		
+	}
+	
+	public override string url
+	{
+		get
+		{
+			return "save";
+		}
+	}
+}

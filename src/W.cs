@@ -1,0 +1,8 @@
+using Assets.Scripts.run.Requests.Canceling;
+
+public class W
+{
+	public string type;
+	public int balance;
+	public long secondsTillNext;
+}
