@@ -33,6 +33,7 @@ public static class BonusSetup
                 bonusType = BonusType.VIP,
                 completed = true,
                 name = "vipBonusRubies",
+                rewardType = RewardType.RUBIES
             }}
         };
         // Order here is the order callers see: gold, stars, rubies. Adding a kind to the

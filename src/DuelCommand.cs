@@ -7,7 +7,7 @@ class DuelCommand : PingCommand
 	public bool isHost;
 	public string gameId;
 
-	public new void DoCommand()
+	public override void DoCommand()
 	{
 		switch (duelStatus)
 		{

@@ -193,8 +193,7 @@ public static class ExpSetup
     {
         new SkillConfig
         {
-            // This entry assigns no SkillKind, so its dictionary key is whatever value SkillConfig
-            // leaves in that property by default.
+            SkillKind = SkillKind.MaxHp,
             Value = new lfloat(500, 200)
             {
                 new Curve(0, 10, 200)
@@ -281,6 +280,7 @@ public static class ExpSetup
     {
         new SkillConfig
         {
+            SkillKind = SkillKind.MaxHp,
             Value = new lfloat(500, 200)
             {
                 new Curve(0, 10, 200)
@@ -366,6 +366,7 @@ public static class ExpSetup
     {
         new SkillConfig
         {
+            SkillKind = SkillKind.MaxHp,
             Value = new lfloat(500, 200)
             {
                 new Curve(0, 10, 200)

@@ -53,8 +53,8 @@ public class IngameMenu : IngamePopup
             The.gameLogic.OnQuit();
             Session.FinishLevel(FinishState.Lose);
 
-            // Quit loads the main menu after 3 seconds. Restart runs the same closing steps but
-            // loads no scene itself.
+            // Quit loads the main menu after 3 seconds. Restart runs the same closing steps and
+            // loads the current level again.
             The.gameLogic.LoadSceneDelayed("MainMenu", 3f);
         };
 
@@ -63,6 +63,7 @@ public class IngameMenu : IngamePopup
             Close();
             The.gameLogic.OnQuit();
             Session.FinishLevel(FinishState.Lose);
+            The.gameLogic.LoadSceneDelayed(Application.loadedLevelName, 3f);
         };
 
         UIEventListener.Get(ShortcutsCheckbox.gameObject).onClick = delegate(GameObject e)
@@ -71,14 +72,14 @@ public class IngameMenu : IngamePopup
             if (!The.gameLogic.gui.ShowShortcuts)
             {
                 Debug.Log("Hiding shortcuts!");
-            }
-            else
-            {
-                Debug.Log("showing shortcuts!");
                 foreach (var sh in GameObject.FindGameObjectsWithTag("ShortCut"))
                 {
                     sh.SetActive(false);
                 }
+            }
+            else
+            {
+                Debug.Log("showing shortcuts!");
             }
         };
 

@@ -10,7 +10,7 @@ public class P
 
 public class PingCommand
 {
-	public void DoCommand()
+	public virtual void DoCommand()
 	{
 		
 	}

@@ -1,0 +1,5 @@
+public class Artifact
+{
+	public string ArtifactKind;
+	public int Level;
+}

@@ -1,0 +1,6 @@
+public enum BonusKind
+{
+	VipBonusGold,
+	VipBonusStars,
+	VipBonusRubies,
+}

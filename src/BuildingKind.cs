@@ -1,0 +1,19 @@
+public enum BuildingKind
+{
+	HumanMain,
+	Lumbermill,
+	CrystalMine,
+	Boiler,
+	Bastion,
+	NatureMain,
+	BloomingWood,
+	CrystalTemple,
+	PredatorFlower,
+	ElfCamp,
+	InvadersMain,
+	WoodPowerStation,
+	PrismaticEnergiser,
+	PrismaticTower,
+	WarpGate,
+	Cage,
+}

@@ -1,0 +1,5 @@
+public enum DialogButton
+{
+	None,
+	Close,
+}

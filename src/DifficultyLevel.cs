@@ -1,0 +1,7 @@
+public enum DifficultyLevel
+{
+	Easy,
+	Normal,
+	Hard,
+	Insane,
+}

@@ -1,0 +1,9 @@
+public enum DuelStatus
+{
+	UnseenInvite,
+	ReadyGame,
+	Started,
+	Denied,
+	Finished,
+	Canceled,
+}

@@ -1,0 +1,5 @@
+public enum FinishState
+{
+	Lose,
+	Win,
+}

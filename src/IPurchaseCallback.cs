@@ -1,0 +1,4 @@
+public interface IPurchaseCallback
+{
+	void PurchaseMade(ItemType type, int balance, int amountAdded);
+}

@@ -1,0 +1,8 @@
+public enum KindKind
+{
+	None,
+	Artifact,
+	Building,
+	Monster,
+	Spell,
+}

@@ -1,0 +1,6 @@
+public enum Language
+{
+	English,
+	Russian,
+	Chinese,
+}

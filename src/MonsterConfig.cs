@@ -1,0 +1,4 @@
+public class MonsterConfig
+{
+	public UnitLevelConfig UnitLevelConfig = new UnitLevelConfig();
+}

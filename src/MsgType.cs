@@ -1,0 +1,5 @@
+public enum MsgType
+{
+	Msg,
+	Join,
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A point of the level's path graph.
+/// </summary>
+public class Node
+{
+}

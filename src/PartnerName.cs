@@ -1,0 +1,5 @@
+public enum PartnerName
+{
+	DALDERIO_COM,
+	KONGREGATE,
+}

@@ -1,0 +1,5 @@
+public enum Player
+{
+	Human,
+	Computer,
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PrefabConfig
+{
+	public Texture2D Face;
+}

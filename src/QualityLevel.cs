@@ -1,0 +1,9 @@
+public enum QualityLevel
+{
+	Fastest,
+	Fast,
+	Simple,
+	Good,
+	Beautiful,
+	Fantastic,
+}

@@ -1,0 +1,5 @@
+public enum Race
+{
+	Human,
+	Nature,
+}

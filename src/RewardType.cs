@@ -1,0 +1,6 @@
+public enum RewardType
+{
+	GOLD,
+	STARS,
+	RUBIES,
+}

@@ -1,0 +1,8 @@
+using System;
+
+public class SimpleDialog : Dialog
+{
+	public SimpleDialog(DialogConfig config, Action hide) : base(config, hide)
+	{
+	}
+}

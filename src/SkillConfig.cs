@@ -1,0 +1,6 @@
+public class SkillConfig
+{
+	public SkillKind SkillKind;
+	public lfloat Value;
+	public lfloat ValueByHeroLevel;
+}

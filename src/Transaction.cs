@@ -1,0 +1,6 @@
+public class Transaction
+{
+	public WealthType type;
+	public int amount;
+	public TransactionType transactionType;
+}

@@ -1,0 +1,6 @@
+public enum TransactionType
+{
+	Spend,
+	PurchaseRubies,
+	PurchasePremium,
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UnitLevelConfig
+{
+	public Vector3 HealthBarOffset;
+}

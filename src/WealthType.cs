@@ -1,0 +1,5 @@
+public enum WealthType
+{
+	RUBIES,
+	PREMIUM_ACCOUNT,
+}
