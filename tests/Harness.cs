@@ -64,7 +64,10 @@ static class Harness
 		return LobbyServer.Accounts[LobbyServer.Accounts.Count - 1];
 	}
 
-	public static string Log(Action action)
+	/// <summary>
+	/// What the game logs while the action runs and, given a text, until the log holds it.
+	/// </summary>
+	public static string Log(Action action, string until = "")
 	{
 		var original = Console.Out;
 		var log = new StringWriter();
@@ -72,6 +75,7 @@ static class Harness
 		try
 		{
 			action();
+			RunUntil(() => log.ToString().Contains(until));
 		}
 		finally
 		{
