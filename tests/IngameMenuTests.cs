@@ -71,13 +71,13 @@ public class IngameMenuTests
 		Click(menu.QuitButton);
 		Assert.False(menu.gameObject.activeInHierarchy);
 		Assert.False(logic.enabled);
-		Harness.RunUntil(() => Harness.Account().levelsDone.Count == 1);
-		var done = Harness.Account().levelsDone[0];
-		Assert.Equal("3 HumanCampaign false", done["level"] + " " + done["campaign"] + " " + done["win"]);
 		Harness.Frames(25);
 		Assert.Equal("level03", Application.loadedLevelName);
 		Harness.Frames(10);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Harness.RunUntil(() => Harness.Account().levelsDone.Count == 1);
+		var done = Harness.Account().levelsDone[0];
+		Assert.Equal("3 HumanCampaign false", done["level"] + " " + done["campaign"] + " " + done["win"]);
 	}
 
 	[Fact]
