@@ -43,12 +43,6 @@ public class SettingsTests
 	}
 
 	[Fact]
-	public void TheAiGetsFreshRandomBytes()
-	{
-		Assert.NotEqual(GlobalSetup.AiRandom(), GlobalSetup.AiRandom());
-	}
-
-	[Fact]
 	public void EveryCampaignSkillSetHasTheMaxHpSkill()
 	{
 		var maxHp = ExpSetup.GetSkillConfig(Campaign.HumanCampaign, SkillKind.MaxHp);

@@ -10,7 +10,7 @@ namespace UnityEngine
 		public static readonly List<string> externalEvals = new List<string>();
 		public static readonly List<string> openedUrls = new List<string>();
 
-		public static string loadedLevelName { get; private set; }
+		public static string loadedLevelName { get; internal set; }
 
 		public static void LoadLevel(string name)
 		{

@@ -53,7 +53,7 @@ namespace UnityEngine
 			Application.externalEvals.Clear();
 			Application.openedUrls.Clear();
 			Application.srcValue = "";
-			Application.LoadLevel(null);
+			Application.loadedLevelName = null;
 			Screen.fullScreen = false;
 			MasterServer.hosts.Clear();
 			Network.isServer = Network.isClient = false;
