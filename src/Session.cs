@@ -10,6 +10,7 @@ using UnityEngine;
 public static class Session
 {
 	static string lastSaveHash;
+	static readonly Dictionary<Campaign, string> levelPrefixes = new Dictionary<Campaign, string> { { Campaign.HumanCampaign, "level" }, { Campaign.NatureCampaign, "nature" }, { Campaign.DemoCampaign, "demo" } };
 
 	internal static AbstractWebPlatform IntegrationService { get; set; }
 
@@ -27,13 +28,12 @@ public static class Session
 
 	static List<LevelConfig> GetLevels(Campaign campaign)
 	{
-		var prefixes = new Dictionary<Campaign, string> { { Campaign.HumanCampaign, "level" }, { Campaign.NatureCampaign, "nature" }, { Campaign.DemoCampaign, "demo" } };
 		var levels = new List<LevelConfig>();
 		foreach (var pack in BuildSetup.GetCachedLevels(BundlesKind.BundlesDisabled, true))
 		{
 			foreach (var scene in pack.Keys)
 			{
-				if (prefixes.ContainsKey(campaign) && scene.StartsWith(prefixes[campaign]) && !scene.Contains("comix"))
+				if (levelPrefixes.ContainsKey(campaign) && scene.StartsWith(levelPrefixes[campaign]) && !scene.Contains("comix"))
 				{
 					levels.Add(new LevelConfig(levels.Count + 1, scene));
 				}
