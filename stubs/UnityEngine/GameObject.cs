@@ -22,7 +22,7 @@ namespace UnityEngine
 		{
 			this.name = name;
 			this.inScene = inScene;
-			transform = (Transform)AddComponent(typeof(Transform), false);
+			transform = (Transform)Attach(typeof(Transform));
 			if (inScene)
 			{
 				EngineHost.objects.Add(this);
@@ -86,12 +86,12 @@ namespace UnityEngine
 
 		public Component AddComponent(Type type)
 		{
-			var component = AddComponent(type, false);
+			var component = Attach(type);
 			Activate();
 			return component;
 		}
 
-		internal Component AddComponent(Type type, bool activate)
+		internal Component Attach(Type type)
 		{
 			var component = (Component)Activator.CreateInstance(type, true);
 			component.owner = this;

@@ -62,7 +62,7 @@ namespace UnityEngine
 				{
 					continue;
 				}
-				var clone = copy.AddComponent(component.GetType(), false);
+				var clone = copy.Attach(component.GetType());
 				for (var type = component.GetType(); type != typeof(Component); type = type.BaseType)
 				{
 					foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))

@@ -27,7 +27,7 @@ namespace UnityEngine
 			{
 				var type = AppDomain.CurrentDomain.GetAssemblies()
 					.Select(a => a.GetType(part.Name) ?? a.GetType("UnityEngine." + part.Name)).First(t => t != null);
-				var component = prefab.GetComponent(type) ?? prefab.AddComponent(type, false);
+				var component = prefab.GetComponent(type) ?? prefab.Attach(type);
 				JsonConvert.PopulateObject(part.Value.ToString(), component);
 			}
 			return systemTypeInstance == typeof(GameObject) ? prefab : (Object)prefab.GetComponent(systemTypeInstance);
