@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Static helpers of the game's UI: the 2D UI root, its scale, and popups. A popup that a window opens
+/// Static helpers of the game's UI: the 2D UI root (the scene's, or a new one when it has none), its scale, and popups. A popup that a window opens
 /// goes under the root of that window's hierarchy, so it outlives the window closing.
 /// </summary>
 public static class GuiBase
@@ -13,6 +13,11 @@ public static class GuiBase
 	{
 		get
 		{
+			if (root == null)
+			{
+				var scene = GameObject.Find("UI Root (2D)");
+				root = scene != null ? scene.GetComponent<UIRoot>() : null;
+			}
 			if (root == null)
 			{
 				root = new GameObject("UI Root (2D)").AddComponent<UIRoot>();

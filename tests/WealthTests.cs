@@ -74,9 +74,11 @@ public class WealthTests
 	public void BuyingSignedOutOrRefusedShowsThePaymentError()
 	{
 		var platform = Harness.SignIn<DalderioStandalonePaymentService>();
+		var sceneRoot = new GameObject("UI Root (2D)").AddComponent<UIRoot>();
 		platform.currentAuth = null;
 		platform.Purchase(ItemType.purchase_100_rubies);
 		Assert.Equal("The payment could not be started. Please try again later.", GameObject.Find("PaymentErrorPopup").GetComponent<UILabel>().text);
+		Assert.Same(sceneRoot.transform, GameObject.Find("PaymentErrorPopup").transform.parent);
 
 		Object.DestroyImmediate(GameObject.Find("PaymentErrorPopup"));
 		platform.currentAuth = new PlayerToken { playerToken = "forged" };

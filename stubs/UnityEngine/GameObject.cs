@@ -38,8 +38,9 @@ namespace UnityEngine
 
 		public void SetActive(bool value)
 		{
+			var wasActive = activeInHierarchy;
 			active = value;
-			if (value)
+			if (!wasActive)
 			{
 				Activate();
 			}
@@ -53,19 +54,24 @@ namespace UnityEngine
 			}
 			foreach (var behaviour in components.OfType<MonoBehaviour>().ToArray())
 			{
-				if (!behaviour.awoken)
-				{
-					behaviour.awoken = true;
-					Send(behaviour, "Awake", null);
-				}
-				if (behaviour.enabled)
-				{
-					Send(behaviour, "OnEnable", null);
-				}
+				Enable(behaviour);
 			}
 			foreach (var child in transform.children.ToArray())
 			{
 				child.gameObject.Activate();
+			}
+		}
+
+		static void Enable(MonoBehaviour behaviour)
+		{
+			if (!behaviour.awoken)
+			{
+				behaviour.awoken = true;
+				Send(behaviour, "Awake", null);
+			}
+			if (behaviour.enabled)
+			{
+				Send(behaviour, "OnEnable", null);
 			}
 		}
 
@@ -87,7 +93,10 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			var component = Attach(type);
-			Activate();
+			if (component is MonoBehaviour && inScene && activeInHierarchy)
+			{
+				Enable((MonoBehaviour)component);
+			}
 			return component;
 		}
 
