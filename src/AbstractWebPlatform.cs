@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Assets.Scripts.run.Requests.Canceling;
 using JsonFx.Json;
 using UnityEngine;
@@ -17,6 +18,7 @@ internal abstract class AbstractWebPlatform : MonoBehaviour
 	public PlayerToken currentAuth;
 	public List<FriendInfo> friends = new List<FriendInfo>();
 	internal readonly TransactionContainer transactionContainer = new TransactionContainer();
+	readonly List<Transaction> reporting = new List<Transaction>();
 	internal bool wealthSynced;
 	readonly Dictionary<WealthType, int> wealth = new Dictionary<WealthType, int>();
 	IPurchaseCallback purchaseCallback;
@@ -202,33 +204,37 @@ internal abstract class AbstractWebPlatform : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Reports the queued transactions and takes the balances back. After the first sync, a balance
-	/// that the server raised is a purchase, handed to the purchase callback, which records it.
+	/// Reports the queued transactions that no other sync is reporting and takes the balances back,
+	/// with the spends still queued. After the first sync, a balance that the server raised is a
+	/// purchase, handed to the purchase callback, which records it.
 	/// </summary>
 	IEnumerator SyncWealthCoroutine(IntegrationCallback then)
 	{
-		var reported = new List<Transaction>(transactionContainer.transactionQueue);
+		var reported = transactionContainer.transactionQueue.Except(reporting).ToList();
 		var request = new ReportTransactionsRequest(reported);
 		WrapRequest(request);
+		reporting.AddRange(reported);
 		var www = WWWRequestEncoder.Post(request.url, request);
 		yield return www;
+		reporting.RemoveAll(reported.Contains);
 		if (www.error != null)
 		{
 			Debug.LogError("Wealth sync failed: " + www.error);
 			yield break;
 		}
-		transactionContainer.transactionQueue.RemoveRange(0, reported.Count);
+		transactionContainer.transactionQueue.RemoveAll(reported.Contains);
 		foreach (var balance in JsonReader.Deserialize<List<W>>(www.text))
 		{
 			var type = (WealthType)Enum.Parse(typeof(WealthType), balance.type);
-			var rise = balance.balance - Get(type);
+			var pending = transactionContainer.transactionQueue.Where(t => t.type == type && t.transactionType == TransactionType.Spend).Sum(t => t.amount);
+			var rise = balance.balance + pending - Get(type);
 			if (wealthSynced && rise > 0)
 			{
 				purchaseCallback.PurchaseMade(type == WealthType.RUBIES ? ItemType.purchase_rubies : ItemType.premium_account, balance.balance, rise);
 			}
 			else
 			{
-				wealth[type] = balance.balance;
+				wealth[type] = balance.balance + pending;
 			}
 		}
 		wealthSynced = true;

@@ -161,7 +161,11 @@ internal class KongregatePaymentService : AbstractWebPlatform
 			                         "var params=[services.getUserId(), services.getUsername(), services.getGameAuthToken()].join('|');" +
 			                         "sdUnity.SendMessage('IntegrationService', 'OnKongregateUserSignedIn', params);" +
 			                         "});");
+	}
 
+	public override void OnAuthorized()
+	{
+		base.OnAuthorized();
 		if (uid != "0") {
 			SyncMyInfo ();
 		}

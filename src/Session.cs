@@ -68,8 +68,15 @@ public static class Session
 		IntegrationService.Send<SaveProgressState>(request, delegate(SaveProgressState state) { Debug.Log("Saved: " + state); });
 	}
 
+	/// <summary>
+	/// Reports a campaign level done when someone is signed in; other levels report nothing.
+	/// </summary>
 	public static void FinishLevel(FinishState state)
 	{
-		IntegrationService.Send<object>(new LevelDoneRequest(CurrentLevel.Index, sessionPlayer.CurrentCampaign, state == FinishState.Win), null);
+		var level = CurrentLevel;
+		if (level != null && IntegrationService.CurrentAuth != null)
+		{
+			IntegrationService.Send<object>(new LevelDoneRequest(level.Index, sessionPlayer.CurrentCampaign, state == FinishState.Win), null);
+		}
 	}
 }

@@ -94,6 +94,24 @@ public class IngameMenuTests
 	}
 
 	[Fact]
+	public void QuitAndRestartLoadTheirSceneOnANetworkMapOrSignedOut()
+	{
+		Application.LoadLevel("AppleOfDiscord");
+		Harness.Log(() =>
+		{
+			Click(Open().RestartButton);
+			Harness.Frames(35);
+		}, "LoadLevel: AppleOfDiscord");
+
+		Application.LoadLevel("level03");
+		platform.currentAuth = null;
+		Click(Open().QuitButton);
+		Harness.Frames(35);
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.Empty(Harness.Account().levelsDone);
+	}
+
+	[Fact]
 	public void TheShortcutsCheckboxTogglesShortcutsAndHidesThem()
 	{
 		var shortcut = new GameObject("Key") { tag = "ShortCut" };

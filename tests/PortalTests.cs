@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Text.Json.Nodes;
+using System.Threading;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -34,12 +36,17 @@ public class PortalTests
 	}
 
 	[Fact]
-	public void KongregateSignsInWhenItsApiLoadsThenSyncsTheProfileAndFriends()
+	public void KongregateSignsInWhenItsApiLoadsThenSyncsTheProfileAndFriendsOnceTheLobbyAnswered()
 	{
 		LobbyServer.AddKongregateUser("1001", "Alice", "http://cdn.example/alice.png", "1002");
 		LobbyServer.AddKongregateUser("1002", "Bob", "http://cdn.example/bob.png");
 		var platform = Start<KongregatePaymentService>();
+		var lobbyAnswer = new TaskCompletionSource();
+		LobbyServer.SignInHold = lobbyAnswer.Task;
 		platform.gameObject.SendMessage("OnKongregateAPILoaded", "1001|Alice|token");
+		Thread.Sleep(200);
+		Harness.Frames(1);
+		lobbyAnswer.SetResult();
 		Harness.RunUntil(() => platform.friends.Count == 1 && platform.wealthSynced);
 
 		var account = Harness.Account();

@@ -25,10 +25,11 @@ public class WealthTests
 	}
 
 	[Fact]
-	public void AddQueuesATransactionThatTheSyncReportsAndEmpties()
+	public void AddQueuesATransactionThatOneSyncReportsOnceAndEmpties()
 	{
 		var platform = Harness.SignIn<DalderioStandalonePaymentService>();
 		platform.Add(WealthType.RUBIES, 40, TransactionType.Spend);
+		platform.SyncWealth();
 		platform.Add(WealthType.RUBIES, -15, TransactionType.Spend);
 		Assert.Equal(25, platform.Get(WealthType.RUBIES));
 		Assert.Equal(2, platform.transactionContainer.GetUnreportedTransactionsCount());

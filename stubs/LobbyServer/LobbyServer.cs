@@ -20,6 +20,11 @@ public static class LobbyServer
 	static WebApplication app;
 
 	/// <summary>
+	/// A test's own hold on the sign-in answers, as a slow lobby would keep them.
+	/// </summary>
+	public static Task SignInHold = Task.CompletedTask;
+
+	/// <summary>
 	/// Starts the stand-in once, on a free loopback port, and gives its address.
 	/// </summary>
 	public static string Start()
@@ -80,6 +85,10 @@ public static class LobbyServer
 		var request = body == "" ? null : JsonNode.Parse(body);
 		var at = path.IndexOf("/rest/");
 		var call = at < 0 ? path : path.Substring(at + 6);
+		if (call == "auth")
+		{
+			await SignInHold;
+		}
 		JsonNode answer;
 		lock (Accounts)
 		{
