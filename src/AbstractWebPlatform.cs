@@ -13,6 +13,7 @@ using UnityEngine;
 /// </summary>
 internal abstract class AbstractWebPlatform : MonoBehaviour
 {
+	const float PingInterval = 3f;
 	protected string uid;
 	protected string data;
 	public PlayerToken currentAuth;
@@ -99,6 +100,25 @@ internal abstract class AbstractWebPlatform : MonoBehaviour
 	public virtual void OnAuthorized()
 	{
 		StartCoroutine(SyncWealthCoroutine(integrationCallback));
+		StartCoroutine(PingCoroutine());
+	}
+
+	/// <summary>
+	/// Asks the lobby every few seconds for news and runs the command that it hands on (a duel's).
+	/// </summary>
+	IEnumerator PingCoroutine()
+	{
+		while (true)
+		{
+			yield return new WaitForSeconds(PingInterval);
+			Send<P>(new PingRequest(), delegate(P answer)
+			{
+				if (answer.command != null)
+				{
+					answer.command.DoCommand();
+				}
+			});
+		}
 	}
 
 	public IEnumerator RequestAuthCoroutine(AuthRequest auth)

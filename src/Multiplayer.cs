@@ -1,12 +1,15 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
 /// Starts a multiplayer game over the engine's networking: the host starts a server and registers the
-/// game id with the master server; a client connects to the host registered under that id.
+/// game id with the master server; a client connects to the host registered under that id once the
+/// master server lists it.
 /// </summary>
 public class Multiplayer : MultiplayerCallback
 {
 	const int Port = 25000;
+	const int JoinTries = 10;
 
 	public override void OnRegisterGameServerMode(string gameId)
 	{
@@ -16,13 +19,26 @@ public class Multiplayer : MultiplayerCallback
 
 	public override void OnRegisterConnectedClientMode(string gameId)
 	{
-		MasterServer.RequestHostList(GlobalSetup.GameType);
-		foreach (var host in MasterServer.PollHostList())
+		GuiBase.uiRoot2D.StartCoroutine(Join(gameId));
+	}
+
+	/// <summary>
+	/// Asks the master server for its list each second, as the host may register later, and joins
+	/// the game once it is listed; after JoinTries seconds the duel is cancelled.
+	/// </summary>
+	IEnumerator Join(string gameId)
+	{
+		for (var i = 0; i < JoinTries; i++)
 		{
-			if (host.gameName == gameId)
+			MasterServer.RequestHostList(GlobalSetup.GameType);
+			yield return new WaitForSeconds(1f);
+			foreach (var host in MasterServer.PollHostList())
 			{
-				Network.Connect(host);
-				return;
+				if (host.gameName == gameId)
+				{
+					Network.Connect(host);
+					yield break;
+				}
 			}
 		}
 		OnMultiplayerCancel();

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
+using Assets.Scripts.run.Requests.Canceling;
 using UnityEngine;
 using Xunit;
 
@@ -8,48 +9,55 @@ public class DuelTests
 {
 	readonly DalderioStandalonePaymentService platform = Harness.SignIn<DalderioStandalonePaymentService>();
 
-	static void Run(DuelStatus status, bool isHost = false, string gameId = null)
+	readonly LobbyAccount inviter = Harness.Account();
+
+	/// <summary>
+	/// The invited player's game beside the inviter's: Kongregate's player 1001. The inviter invites,
+	/// the invited player's ping brings the invite and the player accepts it. Both games share this
+	/// process, so the test then hands Session.IntegrationService to the inviter's game, whose ping
+	/// runs the next command, as each game holds its own.
+	/// </summary>
+	KongregatePaymentService Accept()
 	{
-		PingCommand command = new DuelCommand { duelStatus = status, isHost = isHost, gameId = gameId };
-		command.DoCommand();
+		var invited = new GameObject("IntegrationService").AddComponent<KongregatePaymentService>();
+		Harness.Frames(1);
+		invited.gameObject.SendMessage("OnKongregateAPILoaded", "1001|Bob|token");
+		Harness.RunUntil(() => invited.wealthSynced);
+		LobbyServer.Invite(inviter.uid, "1001");
+		Assert.Contains("Got invite: " + inviter.uid, Harness.Log(() => { }, "Got invite"));
+		invited.Send<object>(new DuelAccept(1), null);
+		Session.IntegrationService = platform;
+		return invited;
+	}
+
+	static bool Pending(LobbyAccount account, string duelStatus)
+	{
+		lock (LobbyServer.Accounts)
+		{
+			return account.commands.Any(command => (string)command["duelStatus"] == duelStatus);
+		}
 	}
 
 	[Fact]
-	public void AnUnseenInviteIsFetchedFromTheServerAndLogged()
+	public void ADuelRunsFromThePingsWithTheInviterHostingAndTheInvitedJoiningItsGame()
 	{
-		LobbyServer.Invite("Rival", Harness.Account().uid);
-		var log = Harness.Log(() => Run(DuelStatus.UnseenInvite), "Got invite");
-		Assert.Contains("Got invite: Rival", log);
-	}
-
-	[Fact]
-	public void ReadyStartsTheDuelOnTheServerAndCancelEndsIt()
-	{
-		LobbyServer.Invite("Rival", Harness.Account().uid);
-		Run(DuelStatus.ReadyGame);
-		Harness.RunUntil(() => Harness.Account().duelStarted);
-		Run(DuelStatus.Canceled);
-		Harness.RunUntil(() => Harness.Account().invite == null);
-	}
-
-	[Fact]
-	public void AStartedDuelHostsOrJoinsTheGameById()
-	{
-		Run(DuelStatus.Started, true, "game-7");
+		Accept();
+		var gameId = (string)LobbyServer.Find("1001").invite["gameId"];
+		Harness.RunUntil(() => Network.isClient);
 		Assert.True(Network.isServer);
-		Run(DuelStatus.Started, false, "game-7");
-		Assert.True(Network.isClient);
-		Assert.Equal("game-7", Network.connectedHost.gameName);
-		Assert.Equal(GlobalSetup.GameType, Network.connectedHost.gameType);
+		Assert.Equal(gameId, Network.connectedHost.gameName);
 	}
 
 	[Fact]
-	public void JoiningAGameThatNobodyHostsCancelsTheDuel()
+	public void AClientWhoseGameNeverAppearsCancelsTheDuelOnTheServer()
 	{
-		LobbyServer.Invite("Rival", Harness.Account().uid);
-		Run(DuelStatus.Started, false, "game-8");
+		var invited = Accept();
+		// The inviter's game closes once it has started the duel, before it hosts.
+		Harness.RunUntil(() => Pending(inviter, "Started"));
+		Object.DestroyImmediate(platform.gameObject);
+		Session.IntegrationService = invited;
+		Harness.RunUntil(() => LobbyServer.Find("1001").invite == null);
 		Assert.False(Network.isClient);
-		Harness.RunUntil(() => Harness.Account().invite == null);
 	}
 
 	[Fact]

@@ -1,10 +1,12 @@
-// JsonFx replacement: reads JSON into objects (public fields), handed on to Newtonsoft.Json.
+// JsonFx replacement: reads JSON into objects (public fields), handed on to Newtonsoft.Json. An object
+// may name its class in a "$type" type hint.
 using Newtonsoft.Json;
 
 namespace JsonFx.Json
 {
 	public class JsonReader
 	{
+		static readonly JsonSerializerSettings settings = new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Auto, SerializationBinder = new TypeHintBinder() };
 		readonly string input;
 
 		public JsonReader(string input)
@@ -24,7 +26,7 @@ namespace JsonFx.Json
 
 		public static T Deserialize<T>(string value)
 		{
-			return JsonConvert.DeserializeObject<T>(value);
+			return JsonConvert.DeserializeObject<T>(value, settings);
 		}
 	}
 }

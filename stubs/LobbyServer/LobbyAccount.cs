@@ -16,5 +16,5 @@ public class LobbyAccount
 	public JsonObject save;
 	public List<JsonObject> levelsDone = new List<JsonObject>();
 	public JsonObject invite;
-	public bool duelStarted;
+	public Queue<JsonObject> commands = new Queue<JsonObject>();
 }

@@ -1,7 +1,8 @@
 // Stand-in for the game's lobby server and for the partner web API that the game calls by URL
 // (Kongregate's user_info.json), reached through http_proxy. It keeps its state in memory and signs
 // anyone in. It is billing's stand-in too: a payment it starts is never paid, and only a test's own
-// Credit call adds to an account as if a payment had arrived.
+// Credit call adds to an account as if a payment had arrived. For duels it plays the duel server's part:
+// an invite, an accept and a start each leave the players a command, which their next ping answers.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -61,11 +62,22 @@ public static class LobbyServer
 	}
 
 	/// <summary>
-	/// A test's own call: one player invites another to a duel.
+	/// A test's own call: one player invites another to a duel, which the invited player's next ping
+	/// tells.
 	/// </summary>
 	public static void Invite(string fromUid, string toUid)
 	{
-		Find(toUid).invite = new JsonObject { ["nick"] = fromUid, ["gameId"] = Guid.NewGuid().ToString("N") };
+		var invited = Find(toUid);
+		invited.invite = new JsonObject { ["nick"] = fromUid, ["gameId"] = Guid.NewGuid().ToString("N") };
+		invited.commands.Enqueue(DuelCommand("UnseenInvite", false, null));
+	}
+
+	/// <summary>
+	/// A duel command for a ping's answer, with the game's class name as its type hint.
+	/// </summary>
+	static JsonObject DuelCommand(string duelStatus, bool isHost, string gameId)
+	{
+		return new JsonObject { ["$type"] = "DuelCommand", ["duelStatus"] = duelStatus, ["isHost"] = isHost, ["gameId"] = gameId };
 	}
 
 	public static void AddKongregateUser(string id, string username, string avatar, params string[] friendIds)
@@ -181,14 +193,33 @@ public static class LobbyServer
 				return friend == null ? null : new JsonObject { ["name"] = (string)friend["name"], ["lastName"] = (string)friend["lastName"], ["rating"] = 1200 };
 			case "integration/duel/invite":
 				return account.invite == null ? null : account.invite.DeepClone();
+			case "ping/2":
+				return account.commands.Count == 0 ? new JsonObject() : new JsonObject { ["command"] = account.commands.Dequeue() };
+			case "integration/duel/accept":
 			case "integration/duel/start":
-				account.duelStarted = account.invite != null;
-				return new JsonObject { ["success"] = account.duelStarted };
+				// The invited player accepts: the inviter is ready. The inviter starts: both play, the
+				// inviter hosting the invite's game.
+				var other = account.invite == null ? null : Find((string)account.invite["nick"]);
+				if (other == null)
+				{
+					return new JsonObject { ["success"] = false };
+				}
+				var gameId = (string)account.invite["gameId"];
+				if (call.EndsWith("accept"))
+				{
+					other.invite = new JsonObject { ["nick"] = account.uid, ["gameId"] = gameId };
+					other.commands.Enqueue(DuelCommand("ReadyGame", false, null));
+				}
+				else
+				{
+					account.commands.Enqueue(DuelCommand("Started", true, gameId));
+					other.commands.Enqueue(DuelCommand("Started", false, gameId));
+				}
+				return new JsonObject { ["success"] = true };
 			case "integration/duel/deny":
 			case "integration/duel/finish":
 			case "integration/duel/cancel":
 				account.invite = null;
-				account.duelStarted = false;
 				return new JsonObject { ["success"] = true };
 		}
 		return null;
