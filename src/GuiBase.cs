@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Static helpers of the game's UI: the 2D UI root (the scene's, or a new one when it has none), its scale, and popups. A popup that a window opens
-/// goes under the root of that window's hierarchy, so it outlives the window closing.
+/// Static helpers of the game's UI: the 2D UI root (the scene's, or a new one when it has none), its
+/// scale, and popups. A popup that a window opens goes under the root of that window's hierarchy, so it
+/// outlives the window closing.
 /// </summary>
 public static class GuiBase
 {

@@ -46,6 +46,7 @@ public class DuelTests
 		Harness.RunUntil(() => Network.isClient);
 		Assert.True(Network.isServer);
 		Assert.Equal(gameId, Network.connectedHost.gameName);
+		Assert.Equal(GlobalSetup.GameType, Network.connectedHost.gameType);
 	}
 
 	[Fact]
