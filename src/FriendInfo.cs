@@ -61,8 +61,8 @@ public class FriendInfo
 			{
 				SetTexture(loading, photoTexture, photoW, photoH);
 			}
-			www.Dispose();
 		}
+		www.Dispose();
 	}
 
 	private void SetTexture(GameObject loading, UITexture photoTexture, int photoW, int photoH)

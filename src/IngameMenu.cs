@@ -28,13 +28,13 @@ public class IngameMenu : IngamePopup
 
         autodetectQuality = QualityDetection.IsAutodetectQuality();
         selectedQualityLevel = PlayerPrefs.GetInt("SelectedQualityLevel", (int)QualityDetection.DetectQuality());
-        // Quality index i maps to slider value (i+1)/N. With 4 allowed levels, index 0 sits at
-        // 0.25 and the last index at 1.0.
-        Quality.sliderValue = ((selectedQualityLevel + 1) * 1f) / localizedQualityNames.Count;
+        // Autodetect sits at 0. Quality index i maps to slider value (i+1)/N. With 4 allowed
+        // levels, index 0 sits at 0.25 and the last index at 1.0.
+        Quality.sliderValue = autodetectQuality ? 0f : ((selectedQualityLevel + 1) * 1f) / localizedQualityNames.Count;
 
         // selectedQualityLevel indexes the allowed-level list, so a stored value at or beyond its
         // count throws here.
-        QualityLabel.text = string.Format(Localization.Localize("QualityName"), localizedQualityNames[selectedQualityLevel]);
+        QualityLabel.text = string.Format(Localization.Localize("QualityName"), autodetectQuality ? Localization.Localize("AutodetectQuality") : localizedQualityNames[selectedQualityLevel]);
 
         persistent = true;
 

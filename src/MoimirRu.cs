@@ -74,9 +74,9 @@ class MoimirRu : AbstractWebPlatform
     public void InviteFriendsCallback(string data)
     {
         Debug.Log("Friends callback: " + data);
-        // The callback data is a JSON array of integer user ids, and they are only logged here.
-        var result = JsonReader.Deserialize<List<int>>(data);
-        foreach (int uid in result){
+        // The callback data is a JSON array of user ids, and they are only logged here.
+        var result = JsonReader.Deserialize<List<string>>(data);
+        foreach (string uid in result){
             Debug.Log("Uid: " + uid);
         }
     }

@@ -145,7 +145,10 @@ public class MonsterGroup : Dictionary<MonsterKind, MonsterStack>
             else
             {
                 if (monster.Group != this && CanMerge(this, monster.Group))
+                {
                     Merge(this, monster.Group);
+                    return;
+                }
             }
         }
     }

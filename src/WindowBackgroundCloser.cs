@@ -32,7 +32,7 @@ internal class WindowBackgroundCloser : MonoBehaviour
 	private void SetSize()
 	{
 		transform.localScale = (new Vector2(Screen.width*3f/GuiBase.resizeKoef, Screen.height*3f/GuiBase.resizeKoef));
-		transform.localPosition = new Vector3(0, 0, transform.localPosition.z + 1);
+		transform.localPosition = new Vector3(0, 0, 1);
 	}
 
 	private void Close(GameObject go)

@@ -67,11 +67,11 @@ public class EngineJobTests
 		Assert.Equal(1024 * 3 / 0.5f, background.transform.localScale.x);
 		Assert.Equal(384 * 3 / 0.5f, background.transform.localScale.y);
 		Assert.Equal(Vector3.one, background.GetComponent<BoxCollider>().size);
-		Assert.Equal(2, background.transform.localPosition.z);
+		Assert.Equal(1, background.transform.localPosition.z);
 		background.SetActive(true);
 		background.SetActive(false);
 		background.SetActive(true);
-		Assert.Equal(3, background.transform.localPosition.z);
+		Assert.Equal(1, background.transform.localPosition.z);
 		Assert.Equal(1024 * 3, background.transform.localScale.x);
 
 		background.SendMessage("OnClick");

@@ -52,8 +52,14 @@ public class IngameMenuTests
 	[Fact]
 	public void TheMenuOpensWithTheStoredSettings()
 	{
+		var auto = Open();
+		Assert.Equal(0f, auto.Quality.sliderValue);
+		Assert.Equal("Quality: Auto", auto.QualityLabel.text);
+		Assert.True(QualityDetection.IsAutodetectQuality());
+
 		PlayerPrefs.SetFloat("MusicVolume", 0.3f);
 		PlayerPrefs.SetFloat("GenericVolume", 0.8f);
+		PlayerPrefs.SetInt("AutodetectQuality", 0);
 		PlayerPrefs.SetInt("SelectedQualityLevel", 2);
 		Screen.fullScreen = true;
 		var menu = Open();
