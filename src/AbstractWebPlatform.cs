@@ -111,7 +111,7 @@ internal abstract class AbstractWebPlatform : MonoBehaviour
 		while (true)
 		{
 			yield return new WaitForSeconds(PingInterval);
-			Send<P>(new PingRequest(), delegate(P answer)
+			Send<PingResponse>(new PingRequest(), delegate(PingResponse answer)
 			{
 				if (answer.command != null)
 				{
@@ -243,7 +243,7 @@ internal abstract class AbstractWebPlatform : MonoBehaviour
 			yield break;
 		}
 		transactionContainer.transactionQueue.RemoveAll(reported.Contains);
-		foreach (var balance in JsonReader.Deserialize<List<W>>(www.text))
+		foreach (var balance in JsonReader.Deserialize<List<WealthBalance>>(www.text))
 		{
 			var type = (WealthType)Enum.Parse(typeof(WealthType), balance.type);
 			var pending = transactionContainer.transactionQueue.Where(t => t.type == type && t.transactionType == TransactionType.Spend).Sum(t => t.amount);

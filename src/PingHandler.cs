@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-public class P
+public class PingResponse
 {
 	public List<GiftResponse> gifts;
 	public int sl;

@@ -1,6 +1,6 @@
 using Assets.Scripts.run.Requests.Canceling;
 
-public class W
+public class WealthBalance
 {
 	public string type;
 	public int balance;
