@@ -115,10 +115,10 @@ public class MobAnimatorSimplePassthrow : MobAnimator {
 		yield break;
 	}
 	
-	public override void ManualStart(Monster monster1, Attackable attackable1, MobAnimator parent1) {
-		monster = monster1;
-		parent = parent1;
-		attackable = attackable1;
+	public override void ManualStart(Monster monster, Attackable attackable, MobAnimator parent) {
+		this.monster = monster;
+		this.parent = parent;
+		this.attackable = attackable;
 		// Only children are searched, never this object itself, so this animator does not register
 		// itself. Inactive components are included because of the true argument.
 		for(int i = 0; i < gameObject.transform.childCount; i++) {

@@ -265,9 +265,9 @@ class MoimirRu : AbstractWebPlatform
         stream.action_links = new MoiMirActionLinks[] {actionLink};
         // The serialized JSON is inserted directly as the argument to stream.post, so the field
         // names of MoiMirStreamObject become the keys of the posted object.
-        var serializer = JsonWriter.Serialize(stream);
-        Debug.Log("Moimir CallStreamPublish with external eval: "+serializer);
-        Application.ExternalEval("mailru.common.stream.post(" + serializer + ");");
+        var json = JsonWriter.Serialize(stream);
+        Debug.Log("Moimir CallStreamPublish with external eval: "+json);
+        Application.ExternalEval("mailru.common.stream.post(" + json + ");");
     }
     public override string GetPartnerShareIcon()
     {
@@ -413,19 +413,19 @@ class MoimirRu : AbstractWebPlatform
     {
         Debug.Log("Friends: " + data);
         MoiMirFriendInfo[] friends = new JsonReader(data).DeserializeArray<MoiMirFriendInfo>();
-        List<SyncFriend> friends2 = new List<SyncFriend>();
+        List<SyncFriend> friendsToSync = new List<SyncFriend>();
         foreach (var friend in friends)
         {
             // SyncFriend takes the last name as its fourth argument, after the picture.
-            friends2.Add(new SyncFriend(friend.uid,friend.first_name,friend.pic,friend.last_name));
+            friendsToSync.Add(new SyncFriend(friend.uid,friend.first_name,friend.pic,friend.last_name));
         }
         // An empty list sends no request to the server.
-        if (friends2.Count == 0)
+        if (friendsToSync.Count == 0)
         {
             return;
         }
-                Debug.Log("Will sync " + friends2.Count + " friends");
-        StartCoroutine(Session.IntegrationService.SendPostRequestArray<SyncFriend>(Session.IntegrationService.SyncFriendsRequest(friends2), friends2,
+                Debug.Log("Will sync " + friendsToSync.Count + " friends");
+        StartCoroutine(Session.IntegrationService.SendPostRequestArray<SyncFriend>(Session.IntegrationService.SyncFriendsRequest(friendsToSync), friendsToSync,
             (request) =>
             {
                 Debug.Log("Sync my friends done");

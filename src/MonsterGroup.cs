@@ -186,14 +186,14 @@ public class MonsterGroup : Dictionary<MonsterKind, MonsterStack>
 
     protected float MaxOf(ReturnFloatValue action)
     {
-        var min = float.NegativeInfinity;
+        var max = float.NegativeInfinity;
         foreach (var item in this)
         {
             var fl = action(item.Value);
-            if (min < fl) min = fl;
+            if (max < fl) max = fl;
         }
 
-        return min;
+        return max;
     }
 
     /// <summary>

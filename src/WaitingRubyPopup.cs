@@ -5,9 +5,9 @@ public class WaitingRubyPopup : IngamePopup
 	public UIButton				BackToShop;
 	private int					rubyCount;
 
-	public void SetRubies(int get)
+	public void SetRubies(int rubies)
 	{
-		this.rubyCount = get;
+		this.rubyCount = rubies;
 	}
 
 	protected override void ManualStart()

@@ -10,7 +10,7 @@ class ZOffsetIndex
     /// </summary>
     public float GetBestOffset(float from, float to)
     {
-        int rankdestOffset = 0;
+        int leastUsedOffset = 0;
         int leastCount = 999;
         for (int offset = (int)(from * 10); offset <= to * 10; offset++)
         {
@@ -21,13 +21,13 @@ class ZOffsetIndex
             }
             if (offsetToCount[offset] < leastCount)
             {
-                rankdestOffset = offset;
+                leastUsedOffset = offset;
                 leastCount = offsetToCount[offset];
             }
         }
         // Counts are never decremented here, so once every slot in range is used, callers share
         // the least crowded one.
-        offsetToCount[rankdestOffset] = leastCount + 1;
-        return rankdestOffset / 10f;
+        offsetToCount[leastUsedOffset] = leastCount + 1;
+        return leastUsedOffset / 10f;
     }
 }
