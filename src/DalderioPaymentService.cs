@@ -2,8 +2,7 @@ internal class DalderioPaymentService : DalderioStandalonePaymentService
 {
 	public override AuthRequest GetAuthRequest()
 	{
-		AuthRequest auth = new AuthRequest(GlobalSetup.DeviceID, "msa");
-		return auth;
+		return new AuthRequest(GlobalSetup.DeviceID, "msa");
 	}
 
 	public override string GetPartnerName()

@@ -173,9 +173,7 @@ internal class DalderioStandalonePaymentService : AbstractWebPlatform
 
     private void OpenUrl(string url, int w, int h, bool canEmbed = true)
     {
-        string before = url;
-
-        url = before + "&width=" + w + "&height=" + h;
+        url += "&width=" + w + "&height=" + h;
         #if UNITY_IPHONE || UNITY_ANDROID
         ExamplePopupForNativeWebView.Instance.CreatePopupForUrl(url, new MyPopupDelegateImpl(null), w, h, canEmbed, true, "");
         #else
@@ -208,7 +206,7 @@ internal class DalderioStandalonePaymentService : AbstractWebPlatform
     public override void Purchase(ItemType type)
     {
         Debug.Log("Purchase" + type);
-        var payment = (InitPayment)null;
+        InitPayment payment = null;
         switch (PaymentSystem)
         {
             case DaldeRioPaymentSystem.Xsolla:

@@ -131,8 +131,7 @@ internal class KongregatePaymentService : AbstractWebPlatform
 
 	public override AuthRequest GetAuthRequest()
 	{
-		AuthRequest auth = new AuthRequestWithData(uid, "kga", data);
-		return auth;
+		return new AuthRequestWithData(uid, "kga", data);
 	}
 
 	public void OnKongregateAPILoaded(string userInfoString)
@@ -153,8 +152,7 @@ internal class KongregatePaymentService : AbstractWebPlatform
 			data = data + "|guest";
 		}
 		
-		AuthRequest auth = GetAuthRequest();
-		StartCoroutine(RequestAuthCoroutine(auth));
+		StartCoroutine(RequestAuthCoroutine(GetAuthRequest()));
 		
 		Application.ExternalEval("kongregate.services.addEventListener('login', function(){" +
 			                         "var services = kongregate.services;" +

@@ -57,8 +57,7 @@ class MoimirRu : AbstractWebPlatform
         // auth request.
         this.data = data;
         Debug.Log("Login data loaded");
-        var requestAuth = GetAuthRequest();
-        StartCoroutine(RequestAuthCoroutine(requestAuth));
+        StartCoroutine(RequestAuthCoroutine(GetAuthRequest()));
     }
 
     public override void InviteFriends()

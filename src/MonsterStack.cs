@@ -102,8 +102,7 @@ public class MonsterStack : List<Monster>
     {
         // If the group holds other kinds, this stack is split into a new group registered with the
         // owning player, so only this stack goes inactive. Requires a non-empty stack.
-        var group = Visible.Group;
-        if (group.Count > 1)
+        if (Visible.Group.Count > 1)
         {
             Visible.Group.Remove(MonsterKind);
             var newGroup = new MonsterGroup();
@@ -171,8 +170,7 @@ public class MonsterStack : List<Monster>
 
     internal void PunchStack(Quaternion casterRotation, Vector3 effectPosition, SpellLevelConfig spellLevelConfig, float power)
     {
-        var target = this.Visible;
-        var punchVelocity = target.GetPunchVelocity(casterRotation, effectPosition, spellLevelConfig, power);
+        var punchVelocity = Visible.GetPunchVelocity(casterRotation, effectPosition, spellLevelConfig, power);
         
         // Near-zero punches, with squared speed under 0.0001, leave the stack grouped and active.
         if (punchVelocity.sqrMagnitude < 0.0001f)
